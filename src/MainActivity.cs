@@ -18,6 +18,8 @@ namespace StandplassKlokke
     ConfigurationChanges=ConfigChanges.Orientation | ConfigChanges.ScreenSize)]
   public class MainActivity : Activity
   {
+    private Color txtCountColor;
+
     protected override void OnCreate(Bundle bundle)
     {
       base.OnCreate(bundle);
@@ -205,11 +207,12 @@ namespace StandplassKlokke
     {
       var nsfTimer = FindViewById<TextView>(Resource.Id.txtCount);
       // Ticks arrive every 50 ms, but the text changes once per second. Skipping identical text
-      // avoids redundant updates.
-      if (nsfTimer != null && (nsfTimer.Text != tickText))
+      // and colour avoids redundant updates; the last "00" turns red without a new text.
+      if (nsfTimer != null && (nsfTimer.Text != tickText || txtCountColor != color))
       {
         nsfTimer.Text = tickText;
         nsfTimer.SetTextColor(color);
+        txtCountColor = color;
       }
 
     }

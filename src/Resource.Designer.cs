@@ -130,6 +130,24 @@ namespace StandplassKlokke {
 			// aapt resource value: 0x7f06000b
 			public const int txtTiralVersion = 2131099659;
 			
+			// aapt resource value: 0x7f06001b
+			public const int btnBuy = 2131099675;
+			
+			// aapt resource value: 0x7f06001c
+			public const int btnTry = 2131099676;
+			
+			// aapt resource value: 0x7f06001d
+			public const int lblFree = 2131099677;
+			
+			// aapt resource value: 0x7f06001e
+			public const int lstAppVersion = 2131099678;
+			
+			// aapt resource value: 0x7f06001f
+			public const int lstDevAuthor = 2131099679;
+			
+			// aapt resource value: 0x7f060020
+			public const int lstDevEmail = 2131099680;
+			
 			static Id() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -151,6 +169,9 @@ namespace StandplassKlokke {
 			
 			// aapt resource value: 0x7f030003
 			public const int Settings = 2130903043;
+			
+			// aapt resource value: 0x7f030004
+			public const int Free = 2130903044;
 			
 			static Layout() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -315,6 +336,9 @@ namespace StandplassKlokke {
 			
 			// aapt resource value: 0x7f040013
 			public const int wavStopp = 2130968595;
+			
+			// aapt resource value: 0x7f04002f
+			public const int banner_test = 2130968623;
 			
 			static String() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
