@@ -24,7 +24,7 @@ namespace StandplassKlokke.Tests
       {
         Global.StopTimer();
       }
-      if (!Launcher.Ended && Launcher.Top != null)
+      if (Launcher.Top != null)
       {
         Launcher.Quit();
       }

@@ -185,6 +185,9 @@ namespace Android.App
       (int)(resourceClass(kind).GetField(name)
         ?? throw new KeyNotFoundException(string.Format("Resources$NotFoundException: {0} {1}", kind, name))).GetValue(null);
 
+    /// <summary>The id that "@+id/x" names.</summary>
+    internal static int IdOf(string reference) => Id("Id", reference.Substring(reference.IndexOf('/') + 1));
+
     /// <summary>A file shipped next to the app assembly.</summary>
     internal static string Shipped(string path) => Path.Combine(Path.GetDirectoryName(App.Location), path);
 
@@ -221,7 +224,7 @@ namespace Android.App
         };
         if (attribute("id") is string id)
         {
-          view.Id = Id("Id", id.Substring(id.IndexOf('/') + 1));
+          view.Id = IdOf(id);
         }
         if (view is TextView text)
         {

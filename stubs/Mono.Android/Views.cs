@@ -82,8 +82,7 @@ namespace Android.Views
       var file = XElement.Load(Launcher.Shipped("Resources/menu/" + Launcher.Name("Menu", menuRes) + ".xml"));
       foreach (var item in file.Elements("item"))
       {
-        var id = (string)item.Attribute(Launcher.AndroidNs + "id");
-        menu.Add(0, Launcher.Id("Id", id.Substring(id.IndexOf('/') + 1)), 0, Launcher.Resolve((string)item.Attribute(Launcher.AndroidNs + "title")));
+        menu.Add(0, Launcher.IdOf((string)item.Attribute(Launcher.AndroidNs + "id")), 0, Launcher.Resolve((string)item.Attribute(Launcher.AndroidNs + "title")));
       }
     }
   }
