@@ -503,9 +503,12 @@ namespace StandplassKlokke
       var fd = ctxa.Assets.OpenFd( path);
 
       MediaPlayer sound = new MediaPlayer();
+      // Each player is released once its sound has played, so players don't pile up.
+      sound.Completion += (sender, e) => sound.Release();
       if (fd != null)
       {
         sound.SetDataSource(fd.FileDescriptor, fd.StartOffset, fd.Length);
+        fd.Close();
         sound.Prepare();
         // Preparing happens on the worker thread, while Start is posted to the application's main
         // synchronization context.

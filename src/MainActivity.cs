@@ -47,12 +47,14 @@ namespace StandplassKlokke
     protected override void OnDestroy()
     {
       base.OnDestroy();
+      disconnectGlobalEvents();
       saveSettings();
     }
 
     public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
     {
       base.OnConfigurationChanged(newConfig);
+      disconnectGlobalEvents();
       connectGlobalEvents();
       // The layout is inflated again so the resources for the new orientation are used. Local
       // handlers are attached afterwards because the views are new.
@@ -67,6 +69,19 @@ namespace StandplassKlokke
       Global.TimerTickEvent += Global_TimerTick;
       Global.SoundEffectsChangedEvent += Global_SoundEffectsChanged;
       Global.ProgramListChangedEvent += Global_ProgramListChangedEvent;
+    }
+
+    /// <summary>
+    /// The Global events are static and outlive the activity, so its handlers are taken off before
+    /// they are connected again and when it is destroyed.
+    /// </summary>
+    private void disconnectGlobalEvents()
+    {
+      Global.TimerStartedEvent -= Gloabl_TimerStarted;
+      Global.TimerStoppedEvent -= Gloabl_TimerStopped;
+      Global.TimerTickEvent -= Global_TimerTick;
+      Global.SoundEffectsChangedEvent -= Global_SoundEffectsChanged;
+      Global.ProgramListChangedEvent -= Global_ProgramListChangedEvent;
     }
 
     private void connectLocalEvents()

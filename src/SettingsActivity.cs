@@ -16,7 +16,7 @@ namespace StandplassKlokke
 	public class SettingsActivity : Activity
 	{
 		/// <summary>
-		/// Set only by the loader thread after every list fill has been queued. The selection and
+		/// Set by a UI post that the loader thread queues after every list fill. The selection and
 		/// toggle handlers check it so that setting up the screen does not write back to Global or
 		/// play sounds.
 		/// </summary>
@@ -96,9 +96,9 @@ namespace StandplassKlokke
 			loadWav2List();
 			loadWav3List();
 
-			// Lets the handlers act from here on. The queued UI posts may still be running when
-			// this is set.
-			listLoaded = true;
+			// Lets the handlers act from here on. Posted after the list fills, so it is set only
+			// once their queued UI posts have run.
+			RunOnUiThread(() => listLoaded = true);
 		}
 
 		/// <summary>

@@ -1,5 +1,6 @@
 using System.Linq;
 using Android.App;
+using Android.Media;
 using Xunit;
 
 namespace StandplassKlokke.Tests
@@ -50,6 +51,7 @@ namespace StandplassKlokke.Tests
       App.Until(() => App.Log.ToString().Split('\n').Length > 5);
       Assert.Equal(new[] { "boxing_bell.wav", "gun_44mag_11.wav", "buzzer_x.wav", "gun_44mag_11.wav", "buzzer_x.wav", "" },
         App.Log.ToString().Split('\n').Select(l => l.Replace("MediaPlayer: playing Wav/", "")));
+      App.Until(() => MediaPlayer.Unreleased == 0);
     }
 
     [Fact]

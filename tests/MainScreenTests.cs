@@ -28,6 +28,7 @@ namespace StandplassKlokke.Tests
       Assert.Equal(4, Global.Wav1Idx);
 
       Phone.Do("tap imgSpeaker");
+      var main = Launcher.Top;
       Assert.Equal("(the app has ended)\n", Phone.Do("back"));
 
       var prefs = File.ReadAllText(App.PrefsFile);
@@ -37,6 +38,11 @@ namespace StandplassKlokke.Tests
       Assert.Contains("<int name=\"Wav3Idx\" value=\"1\" />", prefs);
       Assert.Contains("<boolean name=\"SoundEffects\" value=\"false\" />", prefs);
       Assert.True(Launcher.Ended);
+
+      // Relaunched while the process and Global live on: the destroyed screen gets no more events.
+      Phone.Start();
+      Phone.Do("tap btnStart");
+      Assert.Equal("Start", main.FindViewById<Android.Widget.Button>(Resource.Id.btnStart).Text);
     }
   }
 }

@@ -205,6 +205,11 @@ namespace Android.Content.Res
       StartOffset = startOffset;
       Length = length;
     }
+
+    /// <summary>Holds no open file here: SetDataSource reads the asset itself.</summary>
+    public void Close()
+    {
+    }
   }
 }
 

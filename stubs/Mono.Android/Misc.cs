@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Text;
+using System.Threading;
 
 namespace Android
 {
@@ -31,11 +32,33 @@ namespace Android.Media
 {
   using Android.Util;
 
-  /// <summary>There is no speaker here: Start writes "MediaPlayer: playing &lt;asset path&gt;" to the log.</summary>
+  /// <summary>
+  /// There is no speaker here: Start writes "MediaPlayer: playing &lt;asset path&gt;" to the log, and the
+  /// sound is then complete. A player holds a native one of the phone's few until it is released.
+  /// </summary>
   public class MediaPlayer
   {
+    static int unreleased;
     Java.IO.FileDescriptor source;
     byte[] data;
+    bool released;
+
+    /// <summary>The players created and not yet released.</summary>
+    public static int Unreleased => Volatile.Read(ref unreleased);
+
+    /// <summary>Raised on the main thread once the sound has played.</summary>
+    public event EventHandler Completion;
+
+    public MediaPlayer() => Interlocked.Increment(ref unreleased);
+
+    public void Release()
+    {
+      if (!released)
+      {
+        released = true;
+        Interlocked.Decrement(ref unreleased);
+      }
+    }
 
     public void SetDataSource(Java.IO.FileDescriptor fd, long offset, long length)
     {
@@ -57,7 +80,11 @@ namespace Android.Media
       }
     }
 
-    public void Start() => Log.Info("MediaPlayer", "playing " + source.AssetPath);
+    public void Start()
+    {
+      Log.Info("MediaPlayer", "playing " + source.AssetPath);
+      Android.App.Launcher.Post(() => Completion?.Invoke(this, EventArgs.Empty));
+    }
   }
 }
 
