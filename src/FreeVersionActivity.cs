@@ -27,7 +27,7 @@ namespace StandplassKlokke
 			// Set button event
 			Button tryButton = FindViewById<Button>(Resource.Id.btnTry);
 			// Try starts a new SettingsActivity, so the user can keep using the settings.
-			tryButton.Click += new EventHandler(OkButton_Click);
+			tryButton.Click += new EventHandler(TryButton_Click);
 
 			// Set button event
 			Button buyButton = FindViewById<Button>(Resource.Id.btnBuy);
@@ -42,11 +42,11 @@ namespace StandplassKlokke
 		}
 
 		/// <summary>
-		/// On ok button click
+		/// On try button click
 		/// </summary>
 		/// <param name="sender">Sender</param>
 		/// <param name="e">Event args</param>
-		private void OkButton_Click(object sender, EventArgs e)
+		private void TryButton_Click(object sender, EventArgs e)
 		{
 			Intent intent = new Intent(this, typeof(SettingsActivity));
 			StartActivity(intent);

@@ -23,7 +23,7 @@ namespace StandplassKlokke
     public static event EventHandler<EventArgs> SoundEffectsChangedEvent;
     public static event EventHandler<EventArgs> TrialVersionEvent;
 
-    public static bool LodeSettingsDone = false;
+    public static bool LoadSettingsDone = false;
 
     public static bool FreeVersion = true;
 
@@ -229,8 +229,8 @@ namespace StandplassKlokke
         intervals = new double[3];
         intervals[0] = Program.PrepSeconds;
         intervals[1] = Program.ReadySeconds;
-        intervals[2] = Program.ShootSeconsds;
-        repeat = Program.Repeate;
+        intervals[2] = Program.ShootSeconds;
+        repeat = Program.Repeat;
         timer = new System.Threading.Timer(tick);
         // The extra second means the display counts down to 00 before the next phase starts. For
         // example, 60 s of preparation gives a deadline 61 s away, so the display runs 1:00, 59,
@@ -363,15 +363,15 @@ namespace StandplassKlokke
       var ctx = Global.myContext;
       var rs = ctx.Resources;
 
-      var precison = rs.GetString(Resource.String.precison);
+      var precision = rs.GetString(Resource.String.precison);
       var duell = rs.GetString(Resource.String.duell);
       var seconds = rs.GetString(Resource.String.seconds);
 
       ProgramList = new List<NSFProgram>();
-      ProgramList.Add(new NSFProgram(String.Format("5 - {0} 150 {1}", precison, seconds), 60, 7, 150, 1));
-      ProgramList.Add(new NSFProgram(String.Format("5 - {0} 20 {1}", precison, seconds), 60, 7, 20, 1));
-      ProgramList.Add(new NSFProgram(String.Format("5 - {0} 10 {1}", precison, seconds), 60, 7, 10, 1));
-      ProgramList.Add(new NSFProgram(String.Format("6 - {0} 300 {1}", precison, seconds), 60, 7, 300, 1));
+      ProgramList.Add(new NSFProgram(String.Format("5 - {0} 150 {1}", precision, seconds), 60, 7, 150, 1));
+      ProgramList.Add(new NSFProgram(String.Format("5 - {0} 20 {1}", precision, seconds), 60, 7, 20, 1));
+      ProgramList.Add(new NSFProgram(String.Format("5 - {0} 10 {1}", precision, seconds), 60, 7, 10, 1));
+      ProgramList.Add(new NSFProgram(String.Format("6 - {0} 300 {1}", precision, seconds), 60, 7, 300, 1));
       ProgramList.Add(new NSFProgram(String.Format("6 - {0} 5*3 {1}", duell, seconds), 60, 7, 3, 5));
       ProgramList.Add(new NSFProgram(String.Format("7 - {0} 10 {1}", duell, seconds), 60, 7, 10, 1));
       ProgramList.Add(new NSFProgram(String.Format("7 - {0} 8 {1}", duell, seconds), 60, 7, 8, 1));
@@ -385,7 +385,7 @@ namespace StandplassKlokke
 
     public static void LoadWavList()
     {
-      System.Threading.Thread t = new System.Threading.Thread(loadWavListTherad);
+      System.Threading.Thread t = new System.Threading.Thread(loadWavListThread);
       t.Start();
     }
 
@@ -394,7 +394,7 @@ namespace StandplassKlokke
     /// Wav3Idx values mean, so reordering or inserting entries changes which sound saved settings
     /// select.
     /// </summary>
-    private static void loadWavListTherad()
+    private static void loadWavListThread()
     {
       var ctx = Global.myContext;
       var rs = ctx.Resources;
@@ -446,32 +446,32 @@ namespace StandplassKlokke
       get { return readySeconds; }
       set { readySeconds = value; }
     }
-    private double shootSeconsds;
+    private double shootSeconds;
 
-    public double ShootSeconsds
+    public double ShootSeconds
     {
-      get { return shootSeconsds; }
-      set { shootSeconsds = value; }
+      get { return shootSeconds; }
+      set { shootSeconds = value; }
     }
-    private int repeate;
+    private int repeat;
 
-    public int Repeate
+    public int Repeat
     {
-      get { return repeate; }
-      set { repeate = value; }
+      get { return repeat; }
+      set { repeat = value; }
     }
 
     public NSFProgram()
     {
     }
 
-    public NSFProgram(String name, double prep, double ready, double shoot, int repate)
+    public NSFProgram(String name, double prep, double ready, double shoot, int repeat)
     {
       Name = name;
       PrepSeconds = prep;
       ReadySeconds = ready;
-      ShootSeconsds = shoot;
-      Repeate = repate;
+      ShootSeconds = shoot;
+      Repeat = repeat;
     }
 
   }
@@ -498,9 +498,9 @@ namespace StandplassKlokke
 
     private void playThread()
     {
-      var ctxa = new ContextWrapper(Global.myContext);
+      var context = new ContextWrapper(Global.myContext);
       string path = string.Format("Wav/{0}", FileName);
-      var fd = ctxa.Assets.OpenFd( path);
+      var fd = context.Assets.OpenFd( path);
 
       MediaPlayer sound = new MediaPlayer();
       // Each player is released once its sound has played, so players don't pile up.

@@ -64,8 +64,8 @@ namespace StandplassKlokke
 
     private void connectGlobalEvents()
     {
-      Global.TimerStartedEvent += Gloabl_TimerStarted;
-      Global.TimerStoppedEvent += Gloabl_TimerStopped;
+      Global.TimerStartedEvent += Global_TimerStarted;
+      Global.TimerStoppedEvent += Global_TimerStopped;
       Global.TimerTickEvent += Global_TimerTick;
       Global.SoundEffectsChangedEvent += Global_SoundEffectsChanged;
       Global.ProgramListChangedEvent += Global_ProgramListChangedEvent;
@@ -77,8 +77,8 @@ namespace StandplassKlokke
     /// </summary>
     private void disconnectGlobalEvents()
     {
-      Global.TimerStartedEvent -= Gloabl_TimerStarted;
-      Global.TimerStoppedEvent -= Gloabl_TimerStopped;
+      Global.TimerStartedEvent -= Global_TimerStarted;
+      Global.TimerStoppedEvent -= Global_TimerStopped;
       Global.TimerTickEvent -= Global_TimerTick;
       Global.SoundEffectsChangedEvent -= Global_SoundEffectsChanged;
       Global.ProgramListChangedEvent -= Global_ProgramListChangedEvent;
@@ -103,22 +103,22 @@ namespace StandplassKlokke
     protected void saveSettings()
     {
       var prefs = Application.Context.GetSharedPreferences("StandplassKlokke", FileCreationMode.Private);
-      var pre_ec = prefs.Edit();
-      pre_ec.PutInt("ProgramIdx", Global.ProgramIdx);
-      pre_ec.PutInt("Wav1Idx", Global.Wav1Idx);
-      pre_ec.PutInt("Wav2Idx", Global.Wav2Idx);
-      pre_ec.PutInt("Wav3Idx", Global.Wav3Idx);
-      pre_ec.PutBoolean("SoundEffects", Global.SoundEffects);
+      var editor = prefs.Edit();
+      editor.PutInt("ProgramIdx", Global.ProgramIdx);
+      editor.PutInt("Wav1Idx", Global.Wav1Idx);
+      editor.PutInt("Wav2Idx", Global.Wav2Idx);
+      editor.PutInt("Wav3Idx", Global.Wav3Idx);
+      editor.PutBoolean("SoundEffects", Global.SoundEffects);
       // Commit writes synchronously, so the values are stored before the activity finishes being
       // destroyed.
-      pre_ec.Commit();
+      editor.Commit();
     }
 
     protected void loadSettings()
     {
       // The Global fields are static and outlive the activity. Loading only once keeps a recreated
       // activity from overwriting values that changed since the first start.
-      if (!Global.LodeSettingsDone)
+      if (!Global.LoadSettingsDone)
       {
         var prefs = Application.Context.GetSharedPreferences("StandplassKlokke", FileCreationMode.Private);
         Global.ProgramIdx = prefs.GetInt("ProgramIdx", 0);
@@ -129,7 +129,7 @@ namespace StandplassKlokke
         Global.Wav3Idx = prefs.GetInt("Wav3Idx", 1);
         Global.SoundEffects = prefs.GetBoolean("SoundEffects", false);
 
-        Global.LodeSettingsDone = true;
+        Global.LoadSettingsDone = true;
       }
     }
 
@@ -175,7 +175,7 @@ namespace StandplassKlokke
     /// so window flags are changed on the UI thread. Keeping the screen on prevents it from
     /// sleeping during a countdown.
     /// </summary>
-    private void Gloabl_TimerStarted(object sender, EventArgs e)
+    private void Global_TimerStarted(object sender, EventArgs e)
     {
       setBtnText();
       this.RunOnUiThread(() =>
@@ -184,7 +184,7 @@ namespace StandplassKlokke
       });
     }
 
-    private void Gloabl_TimerStopped(object sender, EventArgs e)
+    private void Global_TimerStopped(object sender, EventArgs e)
     {
       setBtnText();
       this.RunOnUiThread(() =>
@@ -220,13 +220,13 @@ namespace StandplassKlokke
 
     private void setTxtCount(String tickText, Color color)
     {
-      var nsfTimer = FindViewById<TextView>(Resource.Id.txtCount);
+      var txtCount = FindViewById<TextView>(Resource.Id.txtCount);
       // Ticks arrive every 50 ms, but the text changes once per second. Skipping identical text
       // and colour avoids redundant updates; the last "00" turns red without a new text.
-      if (nsfTimer != null && (nsfTimer.Text != tickText || txtCountColor != color))
+      if (txtCount != null && (txtCount.Text != tickText || txtCountColor != color))
       {
-        nsfTimer.Text = tickText;
-        nsfTimer.SetTextColor(color);
+        txtCount.Text = tickText;
+        txtCount.SetTextColor(color);
         txtCountColor = color;
       }
 

@@ -81,14 +81,14 @@ namespace StandplassKlokke
 		{
 			// The lists are built on a background thread. Every view change is posted back with
 			// RunOnUiThread.
-			Thread thread = new Thread(new ThreadStart(loadListSThread));
+			Thread thread = new Thread(new ThreadStart(loadListsThread));
 			thread.Start();
 		}
 
 		/// <summary>
 		/// Load lists thread
 		/// </summary>
-		void loadListSThread()
+		void loadListsThread()
 		{
 			// LoadList
 			loadProgramList();
@@ -110,7 +110,7 @@ namespace StandplassKlokke
 			Spinner list = FindViewById<Spinner>(Resource.Id.lstProgram);
 
 			// Attach the event
-			list.ItemSelected += (object param0, Spinner.ItemSelectedEventArgs param1) => { lstProgram_ItemSelected(); };
+			list.ItemSelected += (object sender, Spinner.ItemSelectedEventArgs e) => { lstProgram_ItemSelected(); };
 
 			// Get ArrayAdapter
 			ArrayAdapter<string> adapter = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleSpinnerItem);
@@ -153,7 +153,7 @@ namespace StandplassKlokke
 			Spinner list = FindViewById<Spinner>(Resource.Id.lstWav1);
 
 			// Attach the event
-			list.ItemSelected += (object param0, Spinner.ItemSelectedEventArgs param1) => { lstWav1_ItemSelected(); };
+			list.ItemSelected += (object sender, Spinner.ItemSelectedEventArgs e) => { lstWav1_ItemSelected(); };
 
 			// Get ArrayAdapter
 			ArrayAdapter<string> adapter = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleSpinnerItem);
@@ -193,7 +193,7 @@ namespace StandplassKlokke
 			Spinner list = FindViewById<Spinner>(Resource.Id.lstWav2);
 
 			// Attach the event
-			list.ItemSelected += (object param0, Spinner.ItemSelectedEventArgs param1) => { lstWav2_ItemSelected(); };
+			list.ItemSelected += (object sender, Spinner.ItemSelectedEventArgs e) => { lstWav2_ItemSelected(); };
 
 			// Get ArrayAdapter
 			ArrayAdapter<string> adapter = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleSpinnerItem);
@@ -230,7 +230,7 @@ namespace StandplassKlokke
 			Spinner list = FindViewById<Spinner>(Resource.Id.lstWav3);
 
 			// Attach the event
-			list.ItemSelected += (object param0, Spinner.ItemSelectedEventArgs param1) => { lstWav3_ItemSelected(); };
+			list.ItemSelected += (object sender, Spinner.ItemSelectedEventArgs e) => { lstWav3_ItemSelected(); };
 
 			// Get ArrayAdapter
 			ArrayAdapter<string> adapter = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleSpinnerItem);

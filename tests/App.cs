@@ -32,7 +32,7 @@ namespace StandplassKlokke.Tests
       {
         typeof(Global).GetField(e.Name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
       }
-      Global.LodeSettingsDone = false;
+      Global.LoadSettingsDone = false;
       // The test runner holds pool threads; enough others keep Global's 50 ms timer ticks from
       // piling up and running at once, as they don't on a phone.
       ThreadPool.SetMinThreads(8, 8);
