@@ -28,10 +28,6 @@ namespace StandplassKlokke
 
 			// Get version
 			String strVersion = this.PackageManager.GetPackageInfo(this.PackageName, 0).VersionName;
-			Int64 intFirstInstallTime = this.PackageManager.GetPackageInfo(this.PackageName, 0).FirstInstallTime;
-			String strPackageName = this.PackageManager.GetPackageInfo(this.PackageName, 0).PackageName;
-			Int32 intVersionCode = this.PackageManager.GetPackageInfo(this.PackageName, 0).VersionCode;
-			ApplicationInfo appInfo = this.PackageManager.GetPackageInfo(this.PackageName, 0).ApplicationInfo;
 
 			// Free version
 			if (Global.FreeVersion)

@@ -27,7 +27,7 @@ namespace StandplassKlokke
 			// Set button event
 			Button tryButton = FindViewById<Button>(Resource.Id.btnTry);
 			// Try starts a new SettingsActivity, so the user can keep using the settings.
-			tryButton.Click += new EventHandler(TryButton_Click);
+			tryButton.Click += TryButton_Click;
 
 			// Set button event
 			Button buyButton = FindViewById<Button>(Resource.Id.btnBuy);

@@ -308,7 +308,7 @@ namespace StandplassKlokke
       }
       // "0#" always gives two digits. At one minute or more the text becomes m:ss, for example
       // 1:05.
-      var tickText = "" + ts.Seconds.ToString("0#");
+      var tickText = ts.Seconds.ToString("0#");
       if (ts.Minutes > 0)
       {
         tickText = String.Format("{0}:{1}", ts.Minutes, ts.Seconds.ToString("0#"));

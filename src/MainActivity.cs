@@ -204,8 +204,7 @@ namespace StandplassKlokke
 
     private void setBtnText()
     {
-      var ctx = (Context)this;
-      var rs = ctx.Resources;
+      var rs = Resources;
       String btnText = rs.GetString(Resource.String.start);
       if (Global.Running)
       {
@@ -246,8 +245,6 @@ namespace StandplassKlokke
 
     private void btnStart_Click(object sender, EventArgs e)
     {
-      var btn = FindViewById<Button>(Resource.Id.btnStart);
-
       if (Global.Running)
       {
         Global.StopTimer();

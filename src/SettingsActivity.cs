@@ -32,7 +32,7 @@ namespace StandplassKlokke
 
 			// When the trial event fires, the program spinner is reset to the stored index and the
 			// trial screen opens.
-			Global.TrialVersionEvent += new EventHandler<EventArgs>(Global_TrialVersionEvent);
+			Global.TrialVersionEvent += Global_TrialVersionEvent;
 
 			// Set our view from the "Settings" layout resource
 			SetContentView(Resource.Layout.Settings);
@@ -81,7 +81,7 @@ namespace StandplassKlokke
 		{
 			// The lists are built on a background thread. Every view change is posted back with
 			// RunOnUiThread.
-			Thread thread = new Thread(new ThreadStart(loadListsThread));
+			Thread thread = new Thread(loadListsThread);
 			thread.Start();
 		}
 
@@ -119,14 +119,9 @@ namespace StandplassKlokke
 
 			// Add values
 			foreach (NSFProgram item in Global.ProgramList) {
-				Action temp = null;
-
-				if (temp == null)
-					temp = () => adapter.Add(item.Name);
-
 				// Each Add is posted separately. The posts run in order, so items keep the
 				// Global.ProgramList order.
-				RunOnUiThread(temp);
+				RunOnUiThread(() => adapter.Add(item.Name));
 			}
 
 			// Queued after all the Adds, so the stored index already exists in the adapter when it
@@ -163,12 +158,7 @@ namespace StandplassKlokke
 
 			// Add values
 			foreach (WavListItem item in Global.WavList) {
-				Action temp = null;
-
-				if (temp == null)
-					temp = () => adapter.Add(item.Caption);
-
-				RunOnUiThread(temp);
+				RunOnUiThread(() => adapter.Add(item.Caption));
 			}
 
 			// Queued after the Adds, so Global.Wav1Idx is selected only once its item exists.
@@ -201,12 +191,7 @@ namespace StandplassKlokke
 
 			// Add values
 			foreach (WavListItem item in Global.WavList) {
-				Action temp = null;
-
-				if (temp == null)
-					temp = () => adapter.Add(item.Caption);
-
-				RunOnUiThread(temp);
+				RunOnUiThread(() => adapter.Add(item.Caption));
 			}
 
 			RunOnUiThread(() => setWav2List());
@@ -238,12 +223,7 @@ namespace StandplassKlokke
 
 			// Add values
 			foreach (WavListItem item in Global.WavList) {
-				Action temp = null;
-
-				if (temp == null)
-					temp = () => adapter.Add(item.Caption);
-
-				RunOnUiThread(temp);
+				RunOnUiThread(() => adapter.Add(item.Caption));
 			}
 
 			RunOnUiThread(() => setWav3List());

@@ -135,17 +135,9 @@ namespace Android.Content.PM
     Portrait = 1,
   }
 
-  public class ApplicationInfo
-  {
-  }
-
   public class PackageInfo
   {
-    public string PackageName { get; set; }
     public string VersionName { get; set; }
-    public int VersionCode { get; set; }
-    public long FirstInstallTime { get; set; }
-    public ApplicationInfo ApplicationInfo { get; set; }
   }
 
   /// <summary>Knows the one installed app, from its shipped manifest.</summary>
@@ -156,11 +148,7 @@ namespace Android.Content.PM
       var manifest = Launcher.Manifest;
       return new PackageInfo
       {
-        PackageName = (string)manifest.Attribute("package"),
         VersionName = (string)manifest.Attribute(Launcher.AndroidNs + "versionName"),
-        VersionCode = (int)manifest.Attribute(Launcher.AndroidNs + "versionCode"),
-        FirstInstallTime = new DateTimeOffset(System.IO.File.GetCreationTimeUtc(Launcher.App.Location)).ToUnixTimeMilliseconds(),
-        ApplicationInfo = new ApplicationInfo(),
       };
     }
   }
